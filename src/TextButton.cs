@@ -398,10 +398,11 @@ namespace CustomButtons
                     {
                         if (DrawShadow)
                         {
-                            // Mid-fade, both texts are drawn. Hover alpha is 25 × step and default
-                            // alpha is 250 − 25 × step, so step 4 gives 100 and 150. At steps 0
-                            // and 10 the branches above use full colours instead.
-                            e.Graphics.DrawString(_HoverText, this.Font, new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(250 - 25 * _Opacity, _ShadowColor)),
+                            // Mid-fade, both texts are drawn, each shadow at its text's alpha.
+                            // Hover alpha is 25 × step and default alpha is 250 − 25 × step, so
+                            // step 4 gives 100 and 150. At steps 0 and 10 the branches above use
+                            // full colours instead.
+                            e.Graphics.DrawString(_HoverText, this.Font, new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(25 * _Opacity, _ShadowColor)),
                         new RectangleF(1, 1, Width, Height), _sf); //Shadow
                         }
 

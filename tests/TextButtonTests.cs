@@ -164,18 +164,24 @@ namespace CustomButtons.Tests
         /// <summary>
         /// Where strokes are fully covered, 255 less the green of a hover-only pixel is the hover
         /// text's alpha, and 255 less the red of a pixel under both texts is the default text's.
+        /// Right of the default text, only the hover text and its shadow fall, so at step 1 no
+        /// pixel there comes near ShadowColor.
         /// </summary>
         [Fact]
-        public void MidFadeDrawsHoverAt25TimesStepUnderDefaultAt250LessThat()
+        public void MidFadeDrawsHoverAt25TimesStepUnderDefaultAt250LessThatWithShadowsAlike()
         {
             TextButton button = NewButton();
             using (Host.Show(button))
             {
                 Rectangle text = Host.Bounds(Host.Draw(button), Color.Blue);
 
-                button.DrawShadow = false;
                 Host.Enter(button);
-                Host.Tick(button, 4);
+                Host.Tick(button, 1);
+                Assert.DoesNotContain(Pixels(Host.Draw(button), text.Right + 2, button.Width),
+                    pixel => Host.Near(pixel, Color.Lime, 100));
+
+                button.DrawShadow = false;
+                Host.Tick(button, 3);
                 Bitmap drawn = Host.Draw(button);
                 Assert.InRange(Pixels(drawn, text.Right + 2, button.Width).Min(pixel => pixel.G), 255 - 100 - 2, 255 - 100 + 2);
                 Color both = Pixels(drawn, 0, text.Right).OrderBy(pixel => pixel.G).First();
