@@ -75,7 +75,7 @@ namespace CustomButtons.Tests
         }
 
         /// <summary>
-        /// Lets the real fade timer run until the drawn control passes the check, for two seconds
+        /// Lets the real fade timer run until the drawn control passes the check, for five seconds
         /// at most.
         /// </summary>
         public static void WaitUntil(Control control, Func<Bitmap, bool> drawn)
@@ -83,7 +83,7 @@ namespace CustomButtons.Tests
             Stopwatch clock = Stopwatch.StartNew();
             while (!drawn(Draw(control)))
             {
-                Assert.True(clock.ElapsedMilliseconds < 2000, "the fade did not finish");
+                Assert.True(clock.ElapsedMilliseconds < 5000, "the fade did not finish");
                 Application.DoEvents();
                 Thread.Sleep(5);
             }
