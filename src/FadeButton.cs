@@ -240,7 +240,7 @@ namespace CustomButtons
         /// </summary>
         private void FadeButton_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            if (e.X > Width || e.X < 0 || e.Y > Height || e.Y < 0)
+            if (e.X >= Width || e.X < 0 || e.Y >= Height || e.Y < 0)
             {
                 _Hovering = false;
 
@@ -343,6 +343,9 @@ namespace CustomButtons
                                 0, 0, _DefaultImage.Width, _DefaultImage.Height, GraphicsUnit.Pixel, IAttrDefault);
                         }
                         catch { }
+
+                        IAttrHover.Dispose();
+                        IAttrDefault.Dispose();
                     }
                 }
             }

@@ -253,7 +253,7 @@ namespace CustomButtons
         /// </summary>
         private void FadeText_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            if (e.X > Width || e.X < 0 || e.Y > Height || e.Y < 0)
+            if (e.X >= Width || e.X < 0 || e.Y >= Height || e.Y < 0)
             {
                 _Hovering = false;
 
@@ -355,20 +355,29 @@ namespace CustomButtons
                 {
                     // The shadow is the same text one pixel down and right. It is drawn first so
                     // the main text lies over it.
-                    e.Graphics.DrawString(_DisabledText, this.Font, new System.Drawing.SolidBrush(_ShadowColor),
-                    new RectangleF(1, 1, Width, Height), _sf);
+                    using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(_ShadowColor))
+                    {
+                        e.Graphics.DrawString(_DisabledText, this.Font, brush,
+                        new RectangleF(1, 1, Width, Height), _sf);
+                    }
                 }
 
-                e.Graphics.DrawString(_DisabledText, this.Font, new System.Drawing.SolidBrush(_DisabledColor),
-                    new RectangleF(0, 0, Width, Height), _sf);
+                using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(_DisabledColor))
+                {
+                    e.Graphics.DrawString(_DisabledText, this.Font, brush,
+                        new RectangleF(0, 0, Width, Height), _sf);
+                }
             }
             else
             {
                 // The pressed text has no shadow and is shifted one pixel down and right.
                 if (_Down && _Hovering)
                 {
-                    e.Graphics.DrawString(_DownText, this.Font, new System.Drawing.SolidBrush(_DownColor),
-                        new RectangleF(1, 1, Width, Height), _sf);
+                    using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(_DownColor))
+                    {
+                        e.Graphics.DrawString(_DownText, this.Font, brush,
+                            new RectangleF(1, 1, Width, Height), _sf);
+                    }
                 }
                 else
                 {
@@ -376,23 +385,35 @@ namespace CustomButtons
                     {
                         if (DrawShadow)
                         {
-                            e.Graphics.DrawString(_DefaultText, this.Font, new System.Drawing.SolidBrush(_ShadowColor),
-                        new RectangleF(1, 1, Width, Height), _sf); //Shadow
+                            using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(_ShadowColor))
+                            {
+                                e.Graphics.DrawString(_DefaultText, this.Font, brush,
+                            new RectangleF(1, 1, Width, Height), _sf); //Shadow
+                            }
                         }
 
-                        e.Graphics.DrawString(_DefaultText, this.Font, new System.Drawing.SolidBrush(this.ForeColor),
-                        new RectangleF(0, 0, Width, Height), _sf);
+                        using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(this.ForeColor))
+                        {
+                            e.Graphics.DrawString(_DefaultText, this.Font, brush,
+                            new RectangleF(0, 0, Width, Height), _sf);
+                        }
                     }
                     else if (_Opacity == 10)
                     {
                         if (DrawShadow)
                         {
-                            e.Graphics.DrawString(_HoverText, this.Font, new System.Drawing.SolidBrush(_ShadowColor),
-                        new RectangleF(1, 1, Width, Height), _sf); //Shadow
+                            using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(_ShadowColor))
+                            {
+                                e.Graphics.DrawString(_HoverText, this.Font, brush,
+                            new RectangleF(1, 1, Width, Height), _sf); //Shadow
+                            }
                         }
 
-                        e.Graphics.DrawString(_HoverText, this.Font, new System.Drawing.SolidBrush(_HoverColor),
-                        new RectangleF(0, 0, Width, Height), _sf);
+                        using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(_HoverColor))
+                        {
+                            e.Graphics.DrawString(_HoverText, this.Font, brush,
+                            new RectangleF(0, 0, Width, Height), _sf);
+                        }
                     }
                     else
                     {
@@ -402,23 +423,35 @@ namespace CustomButtons
                             // Hover alpha is 25 × step and default alpha is 250 − 25 × step, so
                             // step 4 gives 100 and 150. At steps 0 and 10 the branches above use
                             // full colours instead.
-                            e.Graphics.DrawString(_HoverText, this.Font, new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(25 * _Opacity, _ShadowColor)),
-                        new RectangleF(1, 1, Width, Height), _sf); //Shadow
+                            using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(25 * _Opacity, _ShadowColor)))
+                            {
+                                e.Graphics.DrawString(_HoverText, this.Font, brush,
+                            new RectangleF(1, 1, Width, Height), _sf); //Shadow
+                            }
                         }
 
-                        e.Graphics.DrawString(_HoverText, this.Font, new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(25 * _Opacity, _HoverColor)),
-                        new RectangleF(0, 0, Width, Height), _sf);
+                        using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(25 * _Opacity, _HoverColor)))
+                        {
+                            e.Graphics.DrawString(_HoverText, this.Font, brush,
+                            new RectangleF(0, 0, Width, Height), _sf);
+                        }
 
                         if (DrawShadow)
                         {
                             // The default text goes on top of the hover text and fades out as the
                             // hover text fades in.
-                            e.Graphics.DrawString(_DefaultText, this.Font, new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(250 - 25 * _Opacity, _ShadowColor)),
-                        new RectangleF(1, 1, Width, Height), _sf); //Shadow
+                            using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(250 - 25 * _Opacity, _ShadowColor)))
+                            {
+                                e.Graphics.DrawString(_DefaultText, this.Font, brush,
+                            new RectangleF(1, 1, Width, Height), _sf); //Shadow
+                            }
                         }
 
-                        e.Graphics.DrawString(_DefaultText, this.Font, new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(250 - 25 * _Opacity, ForeColor)),
-                        new RectangleF(0, 0, Width, Height), _sf);
+                        using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(250 - 25 * _Opacity, ForeColor)))
+                        {
+                            e.Graphics.DrawString(_DefaultText, this.Font, brush,
+                            new RectangleF(0, 0, Width, Height), _sf);
+                        }
                     }
                 }
             }

@@ -76,6 +76,9 @@ namespace CustomButtons.Tests
                 Assert.NotEqual(Color.Magenta.ToArgb(), Middle(button).ToArgb());
                 Host.Move(button, 10, 10);
                 Assert.Equal(Color.Magenta.ToArgb(), Middle(button).ToArgb());
+                Host.Move(button, 10, button.Height);
+                Assert.NotEqual(Color.Magenta.ToArgb(), Middle(button).ToArgb());
+                Host.Move(button, 10, 10);
 
                 button.Enabled = false;
                 Assert.Equal(Color.Black.ToArgb(), Middle(button).ToArgb());

@@ -135,6 +135,9 @@ namespace CustomButtons.Tests
                 Assert.False(Host.Has(Host.Draw(button), Color.Magenta));
                 Host.Move(button, 10, 10);
                 Assert.True(Host.Has(Host.Draw(button), Color.Magenta));
+                Host.Move(button, button.Width, 10);
+                Assert.False(Host.Has(Host.Draw(button), Color.Magenta));
+                Host.Move(button, 10, 10);
 
                 Host.Leave(button);
                 Host.Enter(button);
