@@ -46,11 +46,11 @@ namespace CustomButtons
             this.BackColor = System.Drawing.Color.Transparent;
             this.Name = "TextButton";
             this.Size = new System.Drawing.Size(66, 18);
-            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.FadeText_MouseDown);
-            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.FadeText_MouseMove);
-            this.MouseEnter += new System.EventHandler(this.FadeText_MouseEnter);
-            this.MouseLeave += new System.EventHandler(this.FadeText_MouseLeave);
-            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.FadeText_MouseUp);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.TextButton_MouseDown);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.TextButton_MouseMove);
+            this.MouseEnter += new System.EventHandler(this.TextButton_MouseEnter);
+            this.MouseLeave += new System.EventHandler(this.TextButton_MouseLeave);
+            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.TextButton_MouseUp);
             this.ResumeLayout(false);
 
         }

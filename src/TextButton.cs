@@ -211,7 +211,7 @@ namespace CustomButtons
             }
         }
 
-        private void FadeText_MouseEnter(object sender, EventArgs e)
+        private void TextButton_MouseEnter(object sender, EventArgs e)
         {
             if (_Hovering == false)
             {
@@ -221,7 +221,7 @@ namespace CustomButtons
             }
         }
 
-        private void FadeText_MouseLeave(object sender, EventArgs e)
+        private void TextButton_MouseLeave(object sender, EventArgs e)
         {
             if (_Hovering == true)
             {
@@ -234,13 +234,13 @@ namespace CustomButtons
             }
         }
 
-        private void FadeText_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+        private void TextButton_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             _Down = true;
             Refresh();
         }
 
-        private void FadeText_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+        private void TextButton_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             _Down = false;
             Refresh();
@@ -251,7 +251,7 @@ namespace CustomButtons
         /// the pointer outside. This bounds check fades the hover look out then. _Down stays set,
         /// so moving back inside during the same press shows the pressed look again.
         /// </summary>
-        private void FadeText_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
+        private void TextButton_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             if (e.X >= Width || e.X < 0 || e.Y >= Height || e.Y < 0)
             {
