@@ -305,7 +305,7 @@ namespace CustomButtons
                     {
                         // Row 3, column 3 scales alpha only, and the colour channels pass through
                         // unchanged. At step 3 the hover image is drawn at 0.3 of its alpha.
-                        float[][] c = 
+                        float[][] matrix = 
                         {
                             new float[] {1, 0, 0, 0, 0},
                             new float[] {0, 1, 0, 0, 0},
@@ -314,16 +314,16 @@ namespace CustomButtons
                             new float[] {0, 0, 0, 0, 1}
                         };
 
-                        ColorMatrix CMatrixHover = new ColorMatrix(c);
+                        ColorMatrix CMatrixHover = new ColorMatrix(matrix);
                         ImageAttributes IAttrHover = new ImageAttributes();
                         IAttrHover.SetColorMatrix(CMatrixHover, ColorMatrixFlag.Default,
                             ColorAdjustType.Bitmap);
 
                         // The default image gets the complementary factor, so step 3 gives it 0.7
                         // and the two weights always sum to 1.
-                        c[3][3] = 1f - c[3][3];
+                        matrix[3][3] = 1f - matrix[3][3];
 
-                        ColorMatrix CMatrixDefault = new ColorMatrix(c);
+                        ColorMatrix CMatrixDefault = new ColorMatrix(matrix);
                         ImageAttributes IAttrDefault = new ImageAttributes();
                         IAttrDefault.SetColorMatrix(CMatrixDefault, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
 
